@@ -1,0 +1,32 @@
+using UnityEngine;
+using Xunit;
+
+// The scripts and the engine keep static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty engine and a fresh run of the game.
+public abstract class Play {
+	protected Play() {
+		Engine.Reset();
+		script_player.level = null;
+		script_player.win = false;
+		script_player.metFirstCheckPoint = false;
+		script_player.deadTime = 0;
+		Engine.scenes["scene_Menu"] = Program.BuildMenu;
+		Engine.scenes["scene_Level1"] = Program.BuildLevel;
+		Engine.scenes["scene_GameOver"] = Program.BuildGameOver;
+	}
+
+	protected static void Run(float seconds) {
+		for (float t = 0; t < seconds - 1e-4f; t += Program.frameTime) Engine.Frame(Program.frameTime);
+	}
+
+	protected static void Load(string scene) {
+		Application.LoadLevel(scene);
+		Engine.Frame(Program.frameTime);
+	}
+
+	protected static T Find<T>(string tag) where T : Component {
+		return (T)GameObject.FindWithTag(tag).GetComponent(typeof(T));
+	}
+}
