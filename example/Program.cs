@@ -116,14 +116,16 @@ public static class Program {
 		go.AddComponent<Collider>().isTrigger = true;
 	}
 
-	// The pause screen waits 100 above the camera with its resume, restart and home buttons.
+	// The pause screen waits 100 above the camera, in front of the level, with its resume, restart
+	// and home buttons.
 	public static GameObject BuildPauseScreen(GameObject hero) {
 		GameObject screen = new GameObject("pause_screen");
-		screen.transform.position = new Vector3(0, 100, 1);
+		screen.transform.position = new Vector3(0, 100, 0);
 		screen.AddComponent<script_pause>().player = hero;
 		string[] names = { "resume", "restart", "home" };
 		for (int i = 0; i < names.Length; i++) {
-			GameObject button = Box("btn_" + names[i], new Vector3(i * 2 - 2, 100, 1), new Vector3(1, 1, 1), true);
+			GameObject button = Box("btn_" + names[i], new Vector3(i * 2 - 2, 100, 0), new Vector3(1, 1, 1), true);
+			button.tag = button.name;
 			button.AddComponent<script_pause_button>().btn_name = names[i];
 			button.transform.parent = screen.transform;
 		}
@@ -141,6 +143,7 @@ public static class Program {
 		level.loadScene = "scene_Level1";
 		level.img_clear = Prefab("img_clear").transform;
 		GameObject url = Box("btn_facebook", new Vector3(2, -3, 1), new Vector3(1, 1, 1), false);
+		url.tag = "UrlButton";
 		url.AddComponent<script_url_button>().facebookApp = "fb://profile";
 	}
 
@@ -166,6 +169,7 @@ public static class Program {
 		data.graveTexture = new Material { name = "grave" };
 		data.particle_win = Prefab("particle_win").transform;
 		data.btn_continue = Box("btn_continue", Vector3.zero, new Vector3(2, 1, 1), false);
+		data.btn_continue.tag = "ContinueButton";
 		data.btn_continue.AddComponent<script_button_continue>();
 		data.btn_menu = Box("btn_menu", Vector3.zero, new Vector3(2, 1, 1), false);
 		data.btn_menu.tag = "MenuButton";

@@ -26,6 +26,18 @@ public abstract class Play {
 		Engine.Frame(Program.frameTime);
 	}
 
+	// scene_Test: the example's level (the hero at x 0 on a floor, spikes at x 6) and what build adds.
+	protected static script_player Level(System.Action build) {
+		Engine.scenes["scene_Test"] = () => { Program.BuildLevel(); build(); };
+		Load("scene_Test");
+		return Find<script_player>("Player");
+	}
+
+	protected static void Click(string tag) {
+		Engine.ReleaseMouse(Program.ScreenPoint(GameObject.FindWithTag(tag).transform.position));
+		Engine.Frame(Program.frameTime);
+	}
+
 	protected static T Find<T>(string tag) where T : Component {
 		return (T)GameObject.FindWithTag(tag).GetComponent(typeof(T));
 	}
