@@ -45,9 +45,7 @@ public class script_enemy_move_Ghost : MonoBehaviour
 					self.velocity.y = -self.walkSpeed * 2 ;
 				}
 			} else if ((playerGameObject.transform.position.x <= transform.position.x) && ((script_player.moveDirection == -1))) {
-				// Mathf.Min of two values here always gives at most minus the walk speed, so this
-				// is not capped like the case above.
-				self.velocity.x = Mathf.Min(-self.walkSpeed, transform.position.x - playerGameObject.transform.position.x) ;
+				self.velocity.x = -Mathf.Min(self.walkSpeed, transform.position.x - playerGameObject.transform.position.x) ;
 				if (playerGameObject.transform.position.y > transform.position.y) {
 					self.velocity.y = self.walkSpeed * 2 ;
 				}else{
