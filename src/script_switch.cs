@@ -48,11 +48,11 @@ public class script_switch : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Swaps to the after material and plays the trigger sound if one is assigned. It can run again
-	/// on each entry, because nothing here sets the triggered flag.
+	/// Swaps to the after material and plays the trigger sound if one is assigned.
 	/// </summary>
 	public void trigger()
 	{
+		triggered = true;
 		renderer.material = AfterMaterial;
 		if(soundTrigger) StartCoroutine(PlaySound(soundTrigger, 0));
 	}

@@ -5,7 +5,7 @@ using Xunit;
 public class EnemyTests : Play {
 	// An enemy as a prefab holds it: the root tagged Enemy with script_enemy, its movement script
 	// and a controller, and script_enemy_collision on a child in front.
-	static script_enemy Enemy(Type pattern, float x, float y) {
+	internal static script_enemy Enemy(Type pattern, float x, float y) {
 		GameObject go = new GameObject("enemy");
 		go.tag = "Enemy";
 		go.layer = 8;
@@ -14,14 +14,14 @@ public class EnemyTests : Play {
 		go.AddComponent<CharacterController>();
 		script_enemy enemy = go.AddComponent<script_enemy>();
 		enemy.jumpSpeed = 8;
-		if (pattern != null) typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(pattern).Invoke(go, null);
+		if (pattern != null) Add(go, pattern);
 		GameObject front = Program.Box("front", new Vector3(x - 0.6f, y, 1), new Vector3(0.2f, 0.5f, 1), true);
 		front.transform.parent = go.transform;
 		front.AddComponent<script_enemy_collision>();
 		return enemy;
 	}
 
-	const float onFloor = -0.07f;
+	internal const float onFloor = -0.07f;
 
 	[Theory]
 	[InlineData(true, true, true, false)]
@@ -65,7 +65,7 @@ public class EnemyTests : Play {
 	public void WaterAndWorldEndWhatTheyShould(Type killer, string tag, bool allows, bool ends) {
 		GameObject victim = null;
 		Level(() => {
-			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(killer).Invoke(Program.Box("killer", new Vector3(10, 3, 1), new Vector3(2, 1, 1), true), null);
+			Add(Program.Box("killer", new Vector3(10, 3, 1), new Vector3(2, 1, 1), true), killer);
 			if (tag == "Enemy") {
 				script_enemy enemy = Enemy(null, 10, 3);
 				enemy.willKillByWater = enemy.willFallOutOfWorld = allows;
@@ -178,7 +178,7 @@ public class EnemyTests : Play {
 			reach.transform.parent = enemy.transform;
 			if (kind == "ufo") ((script_ufo)enemy.GetComponent("script_ufo")).ufo_light = reach;
 			else ((script_chameleon)enemy.GetComponent("script_chameleon")).tongule = reach;
-			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(kind == "ufo" ? typeof(script_ufo_light) : typeof(script_chameleon_tongule)).Invoke(reach, null);
+			Add(reach, kind == "ufo" ? typeof(script_ufo_light) : typeof(script_chameleon_tongule));
 		});
 		for (float t = 0; hero.inControl <= 0 && t < 3; t += Program.frameTime) Run(Program.frameTime);
 		Assert.True(hero.inControl > 0);

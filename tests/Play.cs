@@ -38,6 +38,10 @@ public abstract class Play {
 		Engine.Frame(Program.frameTime);
 	}
 
+	protected static Component Add(GameObject go, System.Type script) {
+		return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(go, null);
+	}
+
 	protected static T Find<T>(string tag) where T : Component {
 		return (T)GameObject.FindWithTag(tag).GetComponent(typeof(T));
 	}
