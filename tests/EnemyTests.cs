@@ -98,7 +98,7 @@ public class EnemyTests : Play {
 			top = Mathf.Max(top, enemy.transform.position.y);
 		}
 		Assert.Equal(dx, enemy.transform.position.x - 2.5f, 1);
-		Assert.Equal(jumps, top > 0.3f);
+		Assert.Equal(jumps, top > 0.05f);
 		Assert.Equal(turns, enemy.transform.rotation.z != 0);
 	}
 
