@@ -221,10 +221,11 @@ namespace UnityEngine {
 		// Moves axis by axis and stops at the first solid collider in the way.
 		public CollisionFlags Move(Vector3 motion) {
 			collisionFlags = CollisionFlags.None;
+			List<Collider> solids = new List<Collider>(Physics.Solids(this));
 			for (int axis = 0; axis < 3; axis++) {
 				float d = motion[axis];
 				bool hit = false;
-				foreach (Collider other in Physics.Solids(this)) {
+				foreach (Collider other in solids) {
 					if (d == 0 || !Overlaps(other, Physics.skin, axis)) continue;
 					float gap = d > 0 ? (other.center[axis] - other.half[axis]) - (center[axis] + half[axis])
 						: (other.center[axis] + other.half[axis]) - (center[axis] - half[axis]);
