@@ -8,9 +8,7 @@ public static class Program {
 	public const float frameTime = 1 / 60f;
 
 	public static void Main() {
-		Engine.scenes["scene_Menu"] = BuildMenu;
-		Engine.scenes["scene_Level1"] = BuildLevel;
-		Engine.scenes["scene_GameOver"] = BuildGameOver;
+		RegisterScenes();
 		Application.LoadLevel("scene_Menu");
 		string scene = "";
 		float sceneTime = 0, nextReport = 0;
@@ -49,6 +47,13 @@ public static class Program {
 		}
 	}
 
+	// The game's scenes by name, for Application.LoadLevel.
+	public static void RegisterScenes() {
+		Engine.scenes["scene_Menu"] = BuildMenu;
+		Engine.scenes["scene_Level1"] = BuildLevel;
+		Engine.scenes["scene_GameOver"] = BuildGameOver;
+	}
+
 	static string Text(string tag) { return ((TextMesh)GameObject.FindWithTag(tag).GetComponent(typeof(TextMesh))).text; }
 
 	// The screen point in front of a world position, for the main camera.
@@ -59,7 +64,7 @@ public static class Program {
 			(world.y - cam.transform.position.y) / h / 2 * Screen.height + Screen.height / 2f, 0);
 	}
 
-	// A box with a renderer and, when a size is given, a collider as large as the box.
+	// A box with a renderer and a collider as large as the box, solid or a trigger.
 	public static GameObject Box(string name, Vector3 position, Vector3 scale, bool trigger) {
 		GameObject go = new GameObject(name);
 		go.transform.position = position;

@@ -221,7 +221,7 @@ namespace UnityEngine {
 		// Moves axis by axis and stops at the first solid collider in the way.
 		public CollisionFlags Move(Vector3 motion) {
 			collisionFlags = CollisionFlags.None;
-			List<Collider> solids = new List<Collider>(Physics.Solids(this));
+			List<Collider> solids = Physics.Solids(this);
 			for (int axis = 0; axis < 3; axis++) {
 				float d = motion[axis];
 				bool hit = false;

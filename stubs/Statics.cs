@@ -129,9 +129,8 @@ namespace UnityEngine {
 		}
 
 		// The solid colliders that a character controller stops at.
-		internal static IEnumerable<Collider> Solids(CharacterController self) {
-			foreach (Collider c in Colliders())
-				if (!c.isTrigger && c.transform.root != self.transform.root && !Ignored(c, self)) yield return c;
+		internal static List<Collider> Solids(CharacterController self) {
+			return Colliders().FindAll(c => !c.isTrigger && c.transform.root != self.transform.root && !Ignored(c, self));
 		}
 
 		// The nearest enabled collider that the ray meets.
@@ -140,8 +139,9 @@ namespace UnityEngine {
 			float nearest = float.MaxValue;
 			foreach (Collider c in Colliders()) {
 				float enter = 0, exit = float.MaxValue;
+				Vector3 center = c.center, half = c.half;
 				for (int axis = 0; axis < 3 && enter <= exit; axis++) {
-					float lo = c.center[axis] - c.half[axis], hi = c.center[axis] + c.half[axis];
+					float lo = center[axis] - half[axis], hi = center[axis] + half[axis];
 					float o = ray.origin[axis], d = ray.direction[axis];
 					if (d == 0) {
 						if (o < lo || o > hi) exit = -1;

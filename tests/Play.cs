@@ -12,9 +12,7 @@ public abstract class Play {
 		script_player.win = false;
 		script_player.metFirstCheckPoint = false;
 		script_player.deadTime = 0;
-		Engine.scenes["scene_Menu"] = Program.BuildMenu;
-		Engine.scenes["scene_Level1"] = Program.BuildLevel;
-		Engine.scenes["scene_GameOver"] = Program.BuildGameOver;
+		Program.RegisterScenes();
 	}
 
 	protected static void Run(float seconds) {
