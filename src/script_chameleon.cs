@@ -53,7 +53,7 @@ public class script_chameleon : MonoBehaviour
 		}
 				
 		// Hitting a ceiling replaces the upward speed with a push down.
-		if (controller.collisionFlags == CollisionFlags.Above) {
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0) {
 			self.velocity.y = -self.afterHitForceDown;
 		}
 		self.velocity.y = self.velocity.y - self.gravity * Time.deltaTime;

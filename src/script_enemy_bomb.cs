@@ -51,7 +51,7 @@ public class script_enemy_bomb : MonoBehaviour
 				self.velocity.x = self.velocity.x * 4 ;
 			}
 		}
-		if (controller.collisionFlags == CollisionFlags.Above) {
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0) {
 			self.velocity.y = -self.afterHitForceDown;
 		}
 		self.velocity.y = self.velocity.y - self.gravity * Time.deltaTime;

@@ -27,7 +27,7 @@ public class script_enemy_jump_continue : MonoBehaviour
 			self.velocity.y = self.jumpSpeed * Random.Range(0.5f, 1.2f) ;
 			self.jumpTimer = self.jumpCoolDown ;
 		}
-		if (controller.collisionFlags == CollisionFlags.Above) {
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0) {
 			self.velocity.y = -self.afterHitForceDown;
 		}
 		self.velocity.y = self.velocity.y - self.gravity * Time.deltaTime;

@@ -24,6 +24,9 @@ public class script_enemy_jump_when_player_close : MonoBehaviour
 		} else {
 			self.velocity.x = -self.walkSpeed;		
 		}
+		if (controller.isGrounded) {
+			self.velocity.y = 0;
+		}
 		// Jumps only on the ground, within 3 units of the player across, and after the cooldown.
 		if ((Mathf.Abs(self.playerGameObject.transform.position.x - transform.position.x) < 3) 
 			&& (self.jumpTimer <= 0) && controller.isGrounded) {
@@ -35,7 +38,7 @@ public class script_enemy_jump_when_player_close : MonoBehaviour
 			// never builds up.
 			self.velocity.x = self.velocity.x / 2 ;
 		}
-		if (controller.collisionFlags == CollisionFlags.Above) {
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0) {
 			self.velocity.y = -self.afterHitForceDown;
 		}
 		self.velocity.y = self.velocity.y - self.gravity * Time.deltaTime;

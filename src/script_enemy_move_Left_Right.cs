@@ -28,7 +28,7 @@ public class script_enemy_move_Left_Right : MonoBehaviour
 		}
 		// The equality check only matches when the ceiling is the sole contact, not a ceiling hit
 		// together with a side hit.
-		if (controller.collisionFlags == CollisionFlags.Above) {
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0) {
 			self.velocity.y = -self.afterHitForceDown;
 		}
 		self.velocity.y = self.velocity.y - self.gravity * Time.deltaTime;

@@ -30,7 +30,7 @@ public class script_enemy_move_Left_Right_SpeedingWhenFacingPlayer : MonoBehavio
 		}
 		
 		
-		if (controller.collisionFlags == CollisionFlags.Above)
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0)
 			self.velocity.y = -self.afterHitForceDown;
 		
 		// Gravity is applied after the ceiling check, so a head bump still starts falling this

@@ -40,7 +40,7 @@ public class script_enemy_move_Left_Right_WhenFacingPlayer : MonoBehaviour {
 			else self.velocity.x = 0;
 		}else self.velocity.x = 0;
 
-		if (controller.collisionFlags == CollisionFlags.Above)
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0)
 			self.velocity.y = -self.afterHitForceDown;
 		
 		self.velocity.y = self.velocity.y - (self.gravity * Time.deltaTime);

@@ -21,7 +21,7 @@ public class script_enemy_move_and_jump : MonoBehaviour {
 		if (controller.isGrounded)
 			self.velocity.y = (self.jumpSpeed * Random.Range(0.8f, 1.2f));
 
-		if (controller.collisionFlags == CollisionFlags.Above)
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0)
 			self.velocity.y = -self.afterHitForceDown;
 
 		self.velocity.y = self.velocity.y - (self.gravity * Time.deltaTime);

@@ -16,8 +16,7 @@ public class script_pickup_heart : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-		// Reads the parent's tag, so a collider with no parent object will throw here.
-		if (other.transform.parent.tag == "Player") {
+		if (other.transform.parent && other.transform.parent.tag == "Player") {
 			script_player script_player = (script_player)script_pickup_properties.GetPlayerGameObject().GetComponent("script_player");
 			if (script_player) {
 				// Touching the heart runs the player's dead coroutine.

@@ -164,7 +164,7 @@ public class script_player : MonoBehaviour {
 				}
 			}
 			// Gravity and Move still run without control, so the hero falls even after noControl.
-			if (controller.collisionFlags == CollisionFlags.Above)
+			if ((controller.collisionFlags & CollisionFlags.Above) != 0)
 				velocity.y = -afterHitForceDown;
 			
 			velocity.y = velocity.y - (gravity * Time.deltaTime);
@@ -205,8 +205,7 @@ public class script_player : MonoBehaviour {
 		noControl();
 		deadTime ++;
 		var rotation = transform.rotation;
-		// This sets a quaternion component directly, not a 90 degree angle.
-		rotation.z = 90;
+		rotation = Quaternion.Euler(new Vector3(0, 0, 90));
 		transform.rotation = rotation;
 		
 		yield return new WaitForSeconds (4);
@@ -244,7 +243,6 @@ public class script_player : MonoBehaviour {
 	
 	public void On_JoystickTouchStart (MovingJoystick move)
 	{
-		// Both flags can be true at once; the update checks movingLeft first, so left wins.
 		if(inControl > 0)return;
 		//user touch the joystick
 		if(move.joystickAxis.x > 0)
@@ -264,8 +262,10 @@ public class script_player : MonoBehaviour {
 		//while is moving left or right
 		if(move.joystickAxis.x > 0){
 			movingRight = true;
+			movingLeft = false;
 		}else if(move.joystickAxis.x < 0){
 			movingLeft = true;
+			movingRight = false;
 		}
 	}
 	

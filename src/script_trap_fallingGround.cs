@@ -68,6 +68,7 @@ public class script_trap_fallingGround : MonoBehaviour {
 	public void disable()
 	{
 		triggered = false;
+		StopAllCoroutines();
 	}
 	
 	/// <summary>
@@ -77,7 +78,6 @@ public class script_trap_fallingGround : MonoBehaviour {
 	{
 		if(soundTrigger) StartCoroutine(PlaySound(soundTrigger, 0));
 		yield return new WaitForSeconds(timeBeforeFall);
-		// If disable runs during the wait, this line still turns the fall back on.
 		triggered = true;
 	}
 }

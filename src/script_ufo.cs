@@ -35,7 +35,7 @@ public class script_ufo : MonoBehaviour {
 		else
 			self.velocity.x = -self.walkSpeed;
 
-		if (controller.collisionFlags == CollisionFlags.Above)
+		if ((controller.collisionFlags & CollisionFlags.Above) != 0)
 			self.velocity.y = -self.afterHitForceDown;
 		
 		// No gravity is added here, so the saucer keeps its height.

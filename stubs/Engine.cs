@@ -101,10 +101,8 @@ namespace UnityEngine {
 						if (c is MonoBehaviour && ((MonoBehaviour)c).started) Call((MonoBehaviour)c, "Update");
 
 			foreach (Routine r in routines.ToArray())
-				if (r.frame < frame && Time.time >= r.resumeAt) {
-					routines.Remove(r);
+				if (r.frame < frame && Time.time >= r.resumeAt && routines.Remove(r))
 					Step(r);
-				}
 
 			Contacts();
 
@@ -195,6 +193,10 @@ namespace UnityEngine {
 		// Runs to the first yield at once.
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body) {
 			Step(new Routine { owner = owner, body = body });
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner) {
+			routines.RemoveAll(r => r.owner == owner);
 		}
 
 		static void Step(Routine r) {

@@ -72,7 +72,7 @@ namespace UnityEngine {
 		}
 
 		// Turns about z, then x, then y, as the engine applies Euler angles.
-		internal static Quaternion Euler(Vector3 e) {
+		public static Quaternion Euler(Vector3 e) {
 			return Multiply(Multiply(AngleAxis(e.y, new Vector3(0, 1, 0)), AngleAxis(e.x, new Vector3(1, 0, 0))), AngleAxis(e.z, Vector3.forward));
 		}
 

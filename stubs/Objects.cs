@@ -123,6 +123,8 @@ namespace UnityEngine {
 
 		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
 
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
+
 		public static void print(object message) { Console.WriteLine(message); }
 	}
 

@@ -103,6 +103,24 @@ public class EnemyTests : Play {
 	}
 
 	[Fact]
+	public void JumperFarFromTheHeroWalksOffALedgeAndFallsAtGravitysPace() {
+		script_enemy enemy = null;
+		Level(() => {
+			Program.Box("ledge", new Vector3(14, 1, 1), new Vector3(4, 1, 1), false);
+			enemy = Enemy(typeof(script_enemy_jump_when_player_close), 12.5f, 1.93f);
+			enemy.movingRight = true;
+		});
+		float drop = 0, y = enemy.transform.position.y;
+		for (float t = 0; t < 2.5f; t += Program.frameTime) {
+			Run(Program.frameTime);
+			drop = Mathf.Max(drop, y - enemy.transform.position.y);
+			y = enemy.transform.position.y;
+		}
+		Assert.True(y < 0);
+		Assert.InRange(drop, 0.05f, 0.25f);
+	}
+
+	[Fact]
 	public void EnemyTurnsBackAtAnObstacleAndASensor() {
 		script_enemy enemy = null;
 		Level(() => {

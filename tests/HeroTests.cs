@@ -70,6 +70,10 @@ public class HeroTests : Play {
 		hero.On_JoystickMove(new MovingJoystick { joystickAxis = new Vector2 { x = -1 } });
 		Run(0.3f);
 		Assert.True(hero.transform.position.x < -1.5f);
+		float left = hero.transform.position.x;
+		hero.On_JoystickMove(new MovingJoystick { joystickAxis = new Vector2 { x = 1 } });
+		Run(0.2f);
+		Assert.True(hero.transform.position.x > left + 0.5f);
 		hero.On_JoystickMoveEnd(null);
 		hero.On_ButtonDown("btn_jump");
 		Run(0.2f);
