@@ -107,7 +107,7 @@ public class EnemyTests : Play {
 		script_enemy enemy = null;
 		Level(() => {
 			Program.Box("ledge", new Vector3(14, 1, 1), new Vector3(4, 1, 1), false);
-			enemy = Enemy(typeof(script_enemy_jump_when_player_close), 12.5f, 1.93f);
+			enemy = Enemy(typeof(script_enemy_jump_when_player_close), 12.5f, 2 + onFloor);
 			enemy.movingRight = true;
 		});
 		float drop = 0, y = enemy.transform.position.y;
