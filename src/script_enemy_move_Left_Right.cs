@@ -26,8 +26,7 @@ public class script_enemy_move_Left_Right : MonoBehaviour
 		} else {
 			self.velocity.x = -self.walkSpeed;		
 		}
-		// The equality check only matches when the ceiling is the sole contact, not a ceiling hit
-		// together with a side hit.
+		// Testing the Above bit catches a ceiling hit even when a side hit comes with it.
 		if ((controller.collisionFlags & CollisionFlags.Above) != 0) {
 			self.velocity.y = -self.afterHitForceDown;
 		}
