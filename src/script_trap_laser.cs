@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Beam fired by the orbiter: it stretches out along x to full length, then travels, thins and

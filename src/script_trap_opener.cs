@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Wall of blocks that slides open once: the left blocks move one unit left and the right blocks

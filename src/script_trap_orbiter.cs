@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Hovering turret that patrols between startY and endY, turns toward the player and fires a beam

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Fist that pumps in and out along z; when it hits the player, it kills them and sends a fly-out

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 /// <summary>
 /// Block that swaps its material and plays a sound when triggered.
@@ -20,7 +19,7 @@ public class script_trap_questionBox : MonoBehaviour
     if (!this.audio.isPlaying && Time.time > this.soundRate)
     {
       this.soundRate = Time.time + soundDelay;
-      this.audio.clip = (AudioClip) Boo.Lang.Runtime.RuntimeServices.Coerce(soundName, typeof(AudioClip));
+      this.audio.clip = (AudioClip) soundName;
       this.audio.Play();
       yield return new WaitForSeconds(this.audio.clip.length);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Hitting zone of the racket; it knocks the player back once after activation.

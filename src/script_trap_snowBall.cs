@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Snowball that falls and spins, and drops again from its start point after touching the world.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 /// <summary>
 /// Spaceship that rises at speed and wraps back to startY after passing endY; it kills the player
@@ -22,7 +21,7 @@ public class script_trap_spaceship : MonoBehaviour
     if (!this.audio.isPlaying && Time.time > this.soundRate)
     {
       this.soundRate = Time.time + soundDelay;
-      this.audio.clip = (AudioClip) Boo.Lang.Runtime.RuntimeServices.Coerce(soundName, typeof(AudioClip));
+      this.audio.clip = (AudioClip) soundName;
       this.audio.Play();
       yield return new WaitForSeconds(this.audio.clip.length);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// One fireball of a spin-fire chain, which kills the player on touch.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 /// <summary>
 /// Pad that moves the player to targetPosition; it can be hidden or given a random colour.
@@ -42,7 +41,7 @@ public class script_trap_teleport : MonoBehaviour
     if (!this.audio.isPlaying && Time.time > this.soundRate)
     {
       this.soundRate = Time.time + soundDelay;
-      this.audio.clip = (AudioClip) Boo.Lang.Runtime.RuntimeServices.Coerce(soundName, typeof(AudioClip));
+      this.audio.clip = (AudioClip) soundName;
       this.audio.Play();
       yield return new WaitForSeconds(this.audio.clip.length);
     }
