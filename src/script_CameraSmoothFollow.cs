@@ -31,7 +31,7 @@ public class script_CameraSmoothFollow : MonoBehaviour {
 		//y
 		if(cameraFollowY){
 			// The target y is capped at half the screen height and kept no lower than mapMinY.
-			var y = Mathf.Min(player.transform.position.y, new Vector3(0, Screen.height/2, 0).y);
+			var y = Mathf.Min(player.transform.position.y, Screen.height/2);
 			y = Mathf.Max(y, mapMinY);
 			var posY = Mathf.SmoothDamp(transform.position.y , y , ref velocity.y , smoothTime);
 			var position = transform.position;

@@ -62,17 +62,14 @@ public class script_enemy_bomb : MonoBehaviour
     {
 		if (explosed)	return ;
 		if ((other.tag == "PlayerBody") || (other.tag == "PlayerHead") || (other.tag == "PlayerFoot")) {
-			GameObject playerGameObject = null ;
-			script_player script_player = null ;
-
 			// The player is looked up again here instead of using the enemy's stored reference.
-			playerGameObject = GameObject.FindWithTag ("Player");
-			script_player = (script_player)playerGameObject.GetComponent ("script_player");	
+			GameObject playerGameObject = GameObject.FindWithTag ("Player");
+			script_player script_player = (script_player)playerGameObject.GetComponent ("script_player");	
 			
 			if (script_player) {
 				explosed = true ;
 				if (soundTrigger) {
-					StartCoroutine(PlaySound((object)soundTrigger, 0));
+					StartCoroutine(PlaySound(soundTrigger, 0));
 				}
 				// The explosion hides the player but does not call the player's dead routine.
 				script_player.disappear();

@@ -47,7 +47,7 @@ public class script_pickup_properties : MonoBehaviour
     public virtual void pickUpSound()
     {
 		if (soundItemPickUp) {
-			StartCoroutine(PlaySound((object)soundItemPickUp, 0));
+			StartCoroutine(PlaySound(soundItemPickUp, 0));
 		}
     }
 

@@ -124,7 +124,7 @@ public class script_player : MonoBehaviour {
 						PlaySound (soundJump,0);
 						
 						var position = new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z);
-						var particle = (Transform)Instantiate(particleJump, position, transform.rotation);
+						Instantiate(particleJump, position, transform.rotation);
 					}
 					
 				}else {
@@ -157,10 +157,10 @@ public class script_player : MonoBehaviour {
 				// Flipping the sign of scale x turns the sprite, which keeps whatever size it has.
 				if(velocity.x > 0 && moveDirection == -1){
 					moveDirection = 1;
-					var x = Mathf.Abs(transform.localScale.x);var scale = transform.localScale;scale.x = x;transform.localScale = scale;
+					var scale = transform.localScale;scale.x = Mathf.Abs(transform.localScale.x);transform.localScale = scale;
 				}else if(velocity.x < 0 && moveDirection == 1){
 					moveDirection = -1;
-					var x = -Mathf.Abs(transform.localScale.x);var scale = transform.localScale;scale.x = x;transform.localScale = scale;
+					var scale = transform.localScale;scale.x = -Mathf.Abs(transform.localScale.x);transform.localScale = scale;
 				}
 			}
 			// Gravity and Move still run without control, so the hero falls even after noControl.
@@ -204,9 +204,7 @@ public class script_player : MonoBehaviour {
 		inControl = 9999;
 		noControl();
 		deadTime ++;
-		var rotation = transform.rotation;
-		rotation = Quaternion.Euler(new Vector3(0, 0, 90));
-		transform.rotation = rotation;
+		transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
 		
 		yield return new WaitForSeconds (4);
 		

@@ -67,8 +67,7 @@ public class script_trap_bullet : MonoBehaviour {
 		if(other.tag == "Player")
 		{
 			if(soundTrigger) StartCoroutine(PlaySound(soundTrigger, 0));
-			script_player script_player;
-			script_player = (script_player) other.GetComponent("script_player");
+			script_player script_player = (script_player) other.GetComponent("script_player");
 			if(script_player)
 			{
 				// Once explosed is set, later frames and collisions stop here. Only the renderer

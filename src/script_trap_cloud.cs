@@ -18,11 +18,9 @@ public class script_trap_cloud : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider other)
 	{
-		script_player script_player = null;
-		
 		if(other.tag == "Player")
 		{
-			script_player = (script_player) other.GetComponent("script_player");
+			script_player script_player = (script_player) other.GetComponent("script_player");
 			
 			// The material changes even when the collider has no script_player.
 			renderer.material = triggeredMaterial;

@@ -44,8 +44,7 @@ public class script_trap_createMonster : MonoBehaviour {
 		renderer.material = afterTriggerBlock;
 		
 		// Create the monster
-		Transform clone;
-		clone = (Transform) Instantiate( monster, transform.position + new Vector3(0, 1, 0), transform.rotation);
+		Transform clone = (Transform) Instantiate( monster, transform.position + new Vector3(0, 1, 0), transform.rotation);
 		script_enemy script_enemy = (script_enemy) clone.GetComponent("script_enemy");
 		if(script_enemy)
 		{

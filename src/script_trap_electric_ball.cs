@@ -49,8 +49,7 @@ public class script_trap_electric_ball : MonoBehaviour {
 	{
 		if(other.tag == "Player")
 		{
-			script_player script_player;
-			script_player = (script_player) other.GetComponent("script_player");
+			script_player script_player = (script_player) other.GetComponent("script_player");
 			if(script_player) StartCoroutine(script_player.dead());
 		}
 	}

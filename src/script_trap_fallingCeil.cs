@@ -24,10 +24,9 @@ public class script_trap_fallingCeil : MonoBehaviour {
 	
 	public script_trap_fallingCeil()
 	{
-		float f = 4;
 		// fallingSpeed is an int, so speeds set in the inspector are whole units per second. The
 		// default is 4.
-		fallingSpeed=(int) f;
+		fallingSpeed=4;
 	}
 	
 	public IEnumerator PlaySound(object soundName, float soundDelay)

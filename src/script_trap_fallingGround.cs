@@ -23,10 +23,9 @@ public class script_trap_fallingGround : MonoBehaviour {
 	
 	public script_trap_fallingGround()
 	{
-		float f = 4;
 		timeBeforeFall = 0.5f;
 		// The defaults are a 0.5 second delay and a fall of 4 whole units per second.
-		fallingSpeed=(int) f;
+		fallingSpeed=4;
 	}
 	
 	public IEnumerator PlaySound(object soundName, float soundDelay)

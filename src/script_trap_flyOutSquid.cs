@@ -38,8 +38,7 @@ public class script_trap_flyOutSquid : MonoBehaviour {
 		// This assumes the touching collider has a parent. A root-level collider would throw here.
 		if(other.transform.parent.tag == "Player")
 		{
-			script_player script_player;
-			script_player = (script_player) other.transform.parent.GetComponent("script_player");
+			script_player script_player = (script_player) other.transform.parent.GetComponent("script_player");
 			
 			if(script_player) StartCoroutine(script_player.dead());
 		}

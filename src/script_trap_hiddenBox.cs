@@ -38,11 +38,10 @@ public class script_trap_hiddenBox : MonoBehaviour {
 	
 	public void trigger()
 	{
-		Transform t = transform;
-		Vector3 position = t.position;
+		Vector3 position = transform.position;
 		// The block is set to a fixed depth of 1 whatever its previous z was.
 		position.z=1;
-		t.position = position;
+		transform.position = position;
 		renderer.enabled=true;
 		renderer.material = afterTriggerBlock;
 		if(soundTrigger) StartCoroutine(PlaySound(soundTrigger, 0));

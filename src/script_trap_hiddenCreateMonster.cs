@@ -40,17 +40,15 @@ public class script_trap_hiddenCreateMonster : MonoBehaviour {
 	
 	public void trigger()
 	{
-		Transform t = transform;
-		Vector3 position = t.position;
+		Vector3 position = transform.position;
 		position.z=1;
-		t.position = position;
+		transform.position = position;
 		renderer.enabled=true;
 		renderer.material = afterTriggerBlock;
 		
 		// Create the monster
-		Transform clone;
 		// The monster spawns after the block has moved to z 1, so it spawns at z 2.
-		clone = (Transform) Instantiate( monster, transform.position + new Vector3(0, 1.5f, 0), transform.rotation);
+		Transform clone = (Transform) Instantiate( monster, transform.position + new Vector3(0, 1.5f, 0), transform.rotation);
 		script_enemy script_enemy = (script_enemy) clone.GetComponent("script_enemy");
 		if(script_enemy)
 		{

@@ -50,7 +50,7 @@ public class script_trap_orbiter : MonoBehaviour
             return;
           }
           GameObject laserObj = (GameObject) Instantiate(this.laserObject, this.transform.position, this.transform.rotation);
-          script_trap_laser laserScript = (script_trap_laser) laserObj.gameObject.GetComponent("script_trap_laser");
+          script_trap_laser laserScript = (script_trap_laser) laserObj.GetComponent("script_trap_laser");
           laserScript.movingRight = (this.transform.localScale.x < 0);
           // Three-second cooldown between shots; the return skips patrol movement for this frame.
           this.shootingTimer = 3;

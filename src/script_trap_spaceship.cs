@@ -38,9 +38,8 @@ public class script_trap_spaceship : MonoBehaviour
     // Only checks endY, so a negative or zero speed never wraps.
     if (this.transform.position.y > this.endY)
     {
-      int num = this.startY;
       // Resets to the exact startY, dropping any overshoot past endY.
-      this.transform.position = (new Vector3(this.transform.position.x, num, this.transform.position.z));
+      this.transform.position = (new Vector3(this.transform.position.x, this.startY, this.transform.position.z));
     }
   }
   

@@ -15,10 +15,9 @@ public class script_trap_spin_fire : MonoBehaviour
   {
     for (int i = 0; i < this.length; i += 1)
     {
-      GameObject obj = null;
       // Fireballs sit 1/1.8 apart starting 0.5 out, for example at 0.5, about 1.06 and about 1.61
       // for length 3.
-      obj = (GameObject) Instantiate(this.fireballPrefab, (this.transform.position + new Vector3(i / 1.8f + 0.5f, 0, 0)), this.transform.rotation);
+      GameObject obj = (GameObject) Instantiate(this.fireballPrefab, (this.transform.position + new Vector3(i / 1.8f + 0.5f, 0, 0)), this.transform.rotation);
       // Parenting makes the fireballs turn with this object's rotation.
       obj.transform.parent = this.transform;
     }
