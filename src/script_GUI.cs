@@ -27,38 +27,34 @@ public class script_GUI : MonoBehaviour {
 
 		for(var i = 0; i < bottomIcons.Length; i++) {
 
-			float b = currentX;
-			Vector3 c = bottomIcons[i].transform.position;
-			c.x = b;
-			bottomIcons[i].transform.position = c;
+			Vector3 position = bottomIcons[i].transform.position;
+			position.x = currentX;
+			bottomIcons[i].transform.position = position;
 			
 			currentX = currentX + bottomIcons[i].transform.localScale.x + padding;
 
-			float a = bottomBorder.transform.position.y + (bottomIcons[i].transform.localScale.y / 2) + (padding / 4);
-			Vector3 cb = bottomIcons[i].transform.position;
-			cb.y = a;
-			bottomIcons[i].transform.position = cb;
+			position = bottomIcons[i].transform.position;
+			position.y = bottomBorder.transform.position.y + (bottomIcons[i].transform.localScale.y / 2) + (padding / 4);
+			bottomIcons[i].transform.position = position;
 			
 		}
 
 		// The top row starts at the same x as the bottom row's first icon.
 		currentX = bottomIcons[0].transform.position.x;
 		
-		for(var y = 0; y < topIcons.Length; y++) {
+		for(var i = 0; i < topIcons.Length; i++) {
 			
-			float br = currentX;
-			Vector3 cd = topIcons[y].transform.position;
-			cd.x = br;
-			topIcons[y].transform.position = cd;
+			Vector3 position = topIcons[i].transform.position;
+			position.x = currentX;
+			topIcons[i].transform.position = position;
 			
-			currentX = currentX + topIcons[y].transform.localScale.x + padding;
+			currentX = currentX + topIcons[i].transform.localScale.x + padding;
 
 			// The top row sits higher, at 1.3 times its icon height plus the padding above the
 			// border.
-			float ar = bottomBorder.transform.position.y + (topIcons[y].transform.localScale.y  * 1.3f) + (padding);
-			Vector3 cbr = topIcons[y].transform.position;
-			cbr.y = ar;
-			topIcons[y].transform.position = cbr;
+			position = topIcons[i].transform.position;
+			position.y = bottomBorder.transform.position.y + (topIcons[i].transform.localScale.y  * 1.3f) + (padding);
+			topIcons[i].transform.position = position;
 		}
 	}
 	

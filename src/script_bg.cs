@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class script_bg : MonoBehaviour
 {
-    private float X;
+    private float cameraStartX;
     public float offset = 1.5f;
     public bool FollowCamera = true;
 
@@ -14,7 +14,7 @@ public class script_bg : MonoBehaviour
     public virtual void Start()
     {
 		// The camera's x at start is the origin for the scroll, so the background's x starts at 0.
-		X = (Camera.main).transform.position.x;
+		cameraStartX = (Camera.main).transform.position.x;
     }
 
     public virtual void Update()
@@ -24,12 +24,12 @@ public class script_bg : MonoBehaviour
 		if (FollowCamera) {
 			// Sets x instead of adding to it. With an offset of 1.5, moving the camera 3 units
 			// puts the background at x = 2.
-			offsetValue = ((Camera.main).transform.position.x - X) / offset;
+			offsetValue = ((Camera.main).transform.position.x - cameraStartX) / offset;
 			v = transform.position;
 			v.x = offsetValue;
 			transform.position = v;
 		} else {
-			offsetValue = (X - (Camera.main).transform.position.x) / offset;
+			offsetValue = (cameraStartX - (Camera.main).transform.position.x) / offset;
 			v = transform.position;
 			v.x = offsetValue;
 			transform.position = v;

@@ -83,19 +83,19 @@ public class script_data : MonoBehaviour {
 			        if (Physics.Raycast(ray, out hit)) {
 						GameObject hitObj = hit.transform.gameObject;
 			            
-			            script_button_continue script = (script_button_continue)hitObj.GetComponent("script_button_continue");
-			            if(script) {
-			                StartCoroutine(Goto (script.loadScene));
+			            script_button_continue continueButton = (script_button_continue)hitObj.GetComponent("script_button_continue");
+			            if(continueButton) {
+			                StartCoroutine(Goto (continueButton.loadScene));
 			            }
 			            
-			            script_button_menu script2 = (script_button_menu)hitObj.GetComponent("script_button_menu");
-			            if(script2) {
+			            script_button_menu menuButton = (script_button_menu)hitObj.GetComponent("script_button_menu");
+			            if(menuButton) {
 			                // Clears the static run state before going back to the menu, so the
 			                // next level starts with zero deaths and no checkpoint.
 			                script_player.win = false;
 							script_player.metFirstCheckPoint = false;
 							script_player.deadTime = 0;
-			                Application.LoadLevel(script2.loadScene);
+			                Application.LoadLevel(menuButton.loadScene);
 			            }
 			        }       
 				}	
@@ -111,17 +111,17 @@ public class script_data : MonoBehaviour {
 	        if (Physics.Raycast(ray, out hit)) {
 				GameObject hitObj = hit.transform.gameObject;
 	            
-	            script_button_continue script = (script_button_continue)hitObj.GetComponent("script_button_continue");
-	            if(script) {
-	                StartCoroutine(Goto (script.loadScene));
+	            script_button_continue continueButton = (script_button_continue)hitObj.GetComponent("script_button_continue");
+	            if(continueButton) {
+	                StartCoroutine(Goto (continueButton.loadScene));
 	            }
 	            
-	            script_button_menu script2 = (script_button_menu)hitObj.GetComponent("script_button_menu");
-	            if(script2) {
+	            script_button_menu menuButton = (script_button_menu)hitObj.GetComponent("script_button_menu");
+	            if(menuButton) {
 	                script_player.win = false;
 					script_player.metFirstCheckPoint = false;
 					script_player.deadTime = 0;
-	                Application.LoadLevel(script2.loadScene);
+	                Application.LoadLevel(menuButton.loadScene);
 	            }
 	        } 
 		}

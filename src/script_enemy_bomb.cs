@@ -10,7 +10,7 @@ public class script_enemy_bomb : MonoBehaviour
     public AudioClip soundTrigger;
     private float soundRate;
     private float soundDelay;
-    private bool explosed = false;
+    private bool exploded = false;
 
     public script_enemy_bomb()
     {
@@ -35,7 +35,7 @@ public class script_enemy_bomb : MonoBehaviour
     public virtual void Update()
     {
 		// After it explodes the bomb stops moving and ignores every trigger.
-		if(explosed)	return ;
+		if(exploded)	return ;
 		self.velocity.y = -5;
 		if (self.movingRight) {
 			self.velocity.x = self.walkSpeed;		
@@ -60,14 +60,14 @@ public class script_enemy_bomb : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-		if (explosed)	return ;
+		if (exploded)	return ;
 		if ((other.tag == "PlayerBody") || (other.tag == "PlayerHead") || (other.tag == "PlayerFoot")) {
 			// The player is looked up again here instead of using the enemy's stored reference.
 			GameObject playerGameObject = GameObject.FindWithTag ("Player");
 			script_player script_player = (script_player)playerGameObject.GetComponent ("script_player");	
 			
 			if (script_player) {
-				explosed = true ;
+				exploded = true ;
 				if (soundTrigger) {
 					StartCoroutine(PlaySound(soundTrigger, 0));
 				}

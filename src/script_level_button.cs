@@ -21,8 +21,8 @@ public class script_level_button : MonoBehaviour {
 
 			// The clear mark is placed one unit nearer the camera in z and parented to this button
 			// so it follows the drag scrolling.
-			Transform particio = (Transform)Instantiate(img_clear, transform.position - new Vector3(0,0,1), transform.rotation);
-			particio.parent = gameObject.transform;
+			Transform clearMark = (Transform)Instantiate(img_clear, transform.position - new Vector3(0,0,1), transform.rotation);
+			clearMark.parent = gameObject.transform;
 		}
 		
 	}

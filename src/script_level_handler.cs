@@ -73,23 +73,23 @@ public class script_level_handler : MonoBehaviour {
 
 	public virtual void btnClicked(GameObject obj) {
 
-		script_level_button script = (script_level_button)obj.GetComponent("script_level_button");
+		script_level_button levelButton = (script_level_button)obj.GetComponent("script_level_button");
 		
 		// One object may carry several button kinds, and each one present is handled.
-		if(script) {
-			script_player.level = script.loadScene;
-			Application.LoadLevel(script.loadScene);
+		if(levelButton) {
+			script_player.level = levelButton.loadScene;
+			Application.LoadLevel(levelButton.loadScene);
 		}
 		
-		script_url_button script2 = (script_url_button)obj.GetComponent("script_url_button");
-		if(script2) {
-						Application.OpenURL(script2.facebookApp);
+		script_url_button urlButton = (script_url_button)obj.GetComponent("script_url_button");
+		if(urlButton) {
+						Application.OpenURL(urlButton.facebookApp);
 		}
 
-		Component script3 = obj.GetComponent("c_button_iap");
-		if(script3) {
+		Component iapButton = obj.GetComponent("c_button_iap");
+		if(iapButton) {
 			// Sent by name, so the type needs no compile-time reference.
-			script3.SendMessage("clicked");
+			iapButton.SendMessage("clicked");
 		}
 	}
 	

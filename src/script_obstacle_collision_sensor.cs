@@ -21,14 +21,13 @@ public class script_obstacle_collision_sensor : MonoBehaviour
     {
 		// Turns an enemy around only when it is heading toward the sensor, so an enemy already
 		// walking away keeps going.
-		script_enemy other2 ;
 		if (other.tag == "Enemy") {
-			other2 = (script_enemy)other.GetComponent("script_enemy");
-			if (other2) {
-				if (other.transform.position.x > transform.position.x && !other2.movingRight) {
-					other2.changeDirection();
-				} else if (other.transform.position.x < transform.position.x && other2.movingRight) {
-					other2.changeDirection();
+			script_enemy script_enemy = (script_enemy)other.GetComponent("script_enemy");
+			if (script_enemy) {
+				if (other.transform.position.x > transform.position.x && !script_enemy.movingRight) {
+					script_enemy.changeDirection();
+				} else if (other.transform.position.x < transform.position.x && script_enemy.movingRight) {
+					script_enemy.changeDirection();
 				}
 			}
 		}

@@ -17,7 +17,7 @@ public class script_trap_bullet : MonoBehaviour {
 	public int startX = 0; // Set by script that uses the object!
 	public int endX = 0; // Set by script that uses the object!
 	
-	private bool explosed = false;
+	private bool exploded = false;
 	
 	public AudioClip soundTrigger;
 	
@@ -42,7 +42,7 @@ public class script_trap_bullet : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(explosed) return;
+		if(exploded) return;
 		
 		Vector3 position = transform.position;
 		position.x = transform.position.x - (speed * Time.deltaTime);
@@ -60,7 +60,7 @@ public class script_trap_bullet : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider other)
 	{
-		if(explosed) return;
+		if(exploded) return;
 		
 		// The sound plays before the script_player check, so a Player-tagged collider without that
 		// script still makes a sound but does not explode the bullet.
@@ -70,9 +70,9 @@ public class script_trap_bullet : MonoBehaviour {
 			script_player script_player = (script_player) other.GetComponent("script_player");
 			if(script_player)
 			{
-				// Once explosed is set, later frames and collisions stop here. Only the renderer
+				// Once exploded is set, later frames and collisions stop here. Only the renderer
 				// is hidden, so the object and its collider remain.
-				explosed = true;
+				exploded = true;
 				StartCoroutine(script_player.dead());
 				script_player.disappear();
 				Instantiate( explosionEffect, transform.position, transform.rotation );

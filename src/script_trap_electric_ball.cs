@@ -28,17 +28,15 @@ public class script_trap_electric_ball : MonoBehaviour {
 		renewPosTimer = renewPosTimer - Time.deltaTime;
 		if(renewPosTimer <= 0)
 		{
-			Vector3 s = nucleus.transform.position;
+			Vector3 position = nucleus.transform.position;
 			// The offset is taken from this object's position, not from the nucleus's last one, so
 			// the nucleus never drifts more than 0.2 units away on each axis.
-			float f = transform.position.x + Random.Range(-0.2f, 0.2f);
-			s.x = f;
-			nucleus.transform.position = s;
+			position.x = transform.position.x + Random.Range(-0.2f, 0.2f);
+			nucleus.transform.position = position;
 			
-			f = transform.position.y + Random.Range(-0.2f, 0.2f);
-			s = nucleus.transform.position;
-			s.y = f;
-			nucleus.transform.position = s;
+			position = nucleus.transform.position;
+			position.y = transform.position.y + Random.Range(-0.2f, 0.2f);
+			nucleus.transform.position = position;
 			
 			renewPosTimer = renewInterval;
 		}

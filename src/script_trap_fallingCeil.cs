@@ -57,10 +57,9 @@ public class script_trap_fallingCeil : MonoBehaviour {
 		{
 			foreach (GameObject block in fallingCeil)
 			{
-				float f = block.transform.position.y - fallingSpeed * Time.deltaTime;
-				Vector3 s = block.transform.position;
-				s.y = f;
-				block.transform.position = s;
+				Vector3 position = block.transform.position;
+				position.y = block.transform.position.y - fallingSpeed * Time.deltaTime;
+				block.transform.position = position;
 			}
 		}
 	}
@@ -73,21 +72,16 @@ public class script_trap_fallingCeil : MonoBehaviour {
 	public void trigger()
 	{
 		if(soundTrigger) StartCoroutine(PlaySound(soundTrigger, 0));
-		script_trap_fallingCeil_ceil s;
-		GameObject kill_block;
-		script_kill_block s2;
-		
 		foreach (GameObject block in fallingCeil)
 		{
 			// Blocks without script_trap_fallingCeil_ceil still fall, but they have no kill block
 			// to arm.
-			s = (script_trap_fallingCeil_ceil) block.GetComponent("script_trap_fallingCeil_ceil");
-			if(s)
+			script_trap_fallingCeil_ceil ceil = (script_trap_fallingCeil_ceil) block.GetComponent("script_trap_fallingCeil_ceil");
+			if(ceil)
 			{
-				kill_block = s.killBlock;
-				s2 = (script_kill_block) kill_block.GetComponent("script_kill_block");
+				script_kill_block script_kill_block = (script_kill_block) ceil.killBlock.GetComponent("script_kill_block");
 				// If killBlock is unassigned, GetComponent is called on null and throws.
-				if(s2) s2.activate();
+				if(script_kill_block) script_kill_block.activate();
 			}
 		}
 		// Destroyed blocks leave destroyed references in fallingCeil. After disable, Update no

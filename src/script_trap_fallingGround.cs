@@ -56,10 +56,9 @@ public class script_trap_fallingGround : MonoBehaviour {
 		{
 			foreach (GameObject block in fallingGround)
 			{
-				float f = block.transform.position.y - fallingSpeed * Time.deltaTime;
-				Vector3 s = block.transform.position;
-				s.y = f;
-				block.transform.position = s;
+				Vector3 position = block.transform.position;
+				position.y = block.transform.position.y - fallingSpeed * Time.deltaTime;
+				block.transform.position = position;
 			}
 		}
 	}

@@ -20,10 +20,9 @@ public class script_trap_flyOutSquid : MonoBehaviour {
 	void Update () {
 		if(triggered)
 		{
-			float f = transform.position.y + speed * Time.deltaTime;
-			Vector3 s = transform.position;
-			s.y = f;
-			transform.position = s;
+			Vector3 position = transform.position;
+			position.y = transform.position.y + speed * Time.deltaTime;
+			transform.position = position;
 		}
 	}
 	

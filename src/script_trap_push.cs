@@ -14,7 +14,7 @@ public class script_trap_push : MonoBehaviour
   public GameObject flyOutSample;
   public GameObject brokenGlass;
   private GameObject flyOutObject;
-  private bool shownBorkenGlass = false;
+  private bool shownBrokenGlass = false;
   
   public virtual void Start ()
   {
@@ -58,7 +58,7 @@ public class script_trap_push : MonoBehaviour
     {
       // The normal pumping stops for good once a player has been hit; only the fly-out animation
       // runs from then on.
-      if (!this.shownBorkenGlass)
+      if (!this.shownBrokenGlass)
     {
       this.flyOutObject.transform.localScale = (new Vector3(this.flyOutObject.transform.localScale.x * (1 + timeDelta), this.flyOutObject.transform.localScale.y, this.flyOutObject.transform.localScale.z));
       this.flyOutObject.transform.localScale = (new Vector3(this.flyOutObject.transform.localScale.x, this.flyOutObject.transform.localScale.y * (1 + timeDelta), this.flyOutObject.transform.localScale.z));
@@ -69,7 +69,7 @@ public class script_trap_push : MonoBehaviour
       // Past z -0.3 the glass appears one unit closer still, and only once.
       if (this.flyOutObject.transform.position.z < (- 0.3f))
       {
-        this.shownBorkenGlass = true;
+        this.shownBrokenGlass = true;
         Instantiate(this.brokenGlass, (this.flyOutObject.transform.position + new Vector3(0, 0, -1)), this.transform.rotation);
       }
     }
