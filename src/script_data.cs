@@ -35,9 +35,9 @@ public class script_data : MonoBehaviour {
 		TextMesh msg = (TextMesh)txt_msg.GetComponent(typeof(TextMesh));
 
  
-		// Set the GameObject in the upper right corner
+		// Set the GameObject in the lower right corner
 		btn_continue.transform.position = cam.ScreenToWorldPoint( new Vector3(Screen.width, Screen.height * 0.1f, cam.nearClipPlane + 9));
-		// Set the GameObject in the upper left corner
+		// Set the GameObject in the lower left corner
 		btn_menu.transform.position = cam.ScreenToWorldPoint( new Vector3(0, Screen.height * 0.1f, cam.nearClipPlane + 9));
  
 		// On a win the level is stored as cleared in PlayerPrefs under its scene name, and the
