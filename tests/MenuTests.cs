@@ -50,7 +50,7 @@ public class MenuTests : Play {
 	}
 
 	static void Touch(TouchPhase phase, float x, float dx) {
-		Engine.SetTouches(new Touch { phase = phase, position = new Vector2 { x = x, y = 320 }, deltaPosition = new Vector2 { x = dx } });
+		Engine.SetTouches(new Touch { phase = phase, position = new Vector2 { x = x, y = Screen.height / 2 }, deltaPosition = new Vector2 { x = dx } });
 		Engine.Frame(Program.frameTime);
 	}
 
